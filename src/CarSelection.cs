@@ -181,8 +181,8 @@ public class CarSelection : MonoBehaviour {
 			
 			checkLockIcon();
 			
-			// totalCoins is not lowered, so a second buy in this scene would still check against
-			// the old amount.
+			// Kept in step with the saved total, so a second buy in this scene is checked against it.
+			totalCoins=TotalRemainingCoins;
 			TotalCoin.text=TotalRemainingCoins+string.Empty;
 		}
 		else{

@@ -96,7 +96,7 @@ public class gamecontroller : MonoBehaviour
 		getComponentScript ();
 		StartCoroutine (animationHold ());
 		level.loadGameAssets ();
-		TotaCoin = PlayerPrefs.GetInt ("TotalCoin");
+		TotaCoin = PlayerPrefs.GetInt ("Coin");
 		// Must be read before loadLevelTarget, which indexes every level table with it.
 		currentLevel = PlayerPrefs.GetInt ("CurrentLevel");
 		//load the all the require data from level for this perticular mission

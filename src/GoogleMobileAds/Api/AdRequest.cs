@@ -1,0 +1,9 @@
+namespace GoogleMobileAds.Api
+{
+    /// <summary>
+    /// A request for one ad, handed to a client's LoadAd
+    /// </summary>
+    public class AdRequest
+    {
+    }
+}
