@@ -164,6 +164,10 @@ public class Jobs : Play
 		Assert.DoesNotContain ("Score:", screen);
 		Assert.Equal (new Vector3 (0f, 0f, 80f), Find ("Meadow(Clone)").position);
 		Assert.Equal (Find ("Near").position, Find ("RingTarget(Clone)").position);
+		StringWriter ad = new StringWriter ();
+		Engine.Out = ad;
+		Game ().GetComponent<AD> ().ShowInterstitial ();
+		Assert.Contains ("ad: interstitial level-end shown", ad.ToString ());
 		Assert.False (Game ().GetComponent<UIHandler> ().timer.activeSelf);
 		Begin ("Level1", ("CurrentLevel", 2));
 		Assert.True (Game ().GetComponent<UIHandler> ().timer.activeSelf);

@@ -29,11 +29,6 @@ namespace UnityEngine
 			return !(a == b);
 		}
 
-		public override string ToString ()
-		{
-			return name;
-		}
-
 		internal Object Copy ()
 		{
 			return (Object)MemberwiseClone ();

@@ -14,7 +14,7 @@ namespace UnityEngine
 
 		public static float deltaTime { get; internal set; }
 
-		public static float time { get; internal set; }
+		internal static float time;
 	}
 
 	/// <summary>WaitForSeconds counts game time, so a timeScale of 0 stalls it.</summary>

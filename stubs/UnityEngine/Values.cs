@@ -65,11 +65,6 @@ namespace UnityEngine
 		{
 			return new Vector3 (Mathf.Lerp (a.x, b.x, t), Mathf.Lerp (a.y, b.y, t), Mathf.Lerp (a.z, b.z, t));
 		}
-
-		public override string ToString ()
-		{
-			return string.Format (CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1})", x, y, z);
-		}
 	}
 
 	/// <summary>Kept as its Euler angles; Lerp takes the shorter way round on each axis.</summary>
