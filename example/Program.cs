@@ -132,6 +132,9 @@ public static class Program
 	{
 		Engine.Print ("== " + Application.loadedLevelName);
 		foreach (GameObject g in Engine.objects) {
+			if (!g.activeInHierarchy) {
+				continue;
+			}
 			List<string> shows = new List<string> ();
 			Text text = g.GetComponent<Text> ();
 			Button button = g.GetComponent<Button> ();
@@ -156,7 +159,7 @@ public static class Program
 			for (Transform t = g.transform.parent; t != null; t = t.parent) {
 				depth++;
 			}
-			if (shows.Count > 0 && g.activeInHierarchy) {
+			if (shows.Count > 0) {
 				Engine.Print (new string (' ', 2 * depth) + g.name + ": " + string.Join (", ", shows));
 			}
 		}

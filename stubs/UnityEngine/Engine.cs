@@ -98,7 +98,11 @@ namespace UnityEngine
 			}
 			Each (scripts, "LateUpdate");
 			Each (scripts, "OnGUI");
-			doomed.RemoveAll (d => Time.time >= d.Value && DestroyNow (d.Key));
+			List<KeyValuePair<Object, float>> due = doomed.FindAll (d => Time.time >= d.Value);
+			doomed.RemoveAll (due.Contains);
+			foreach (KeyValuePair<Object, float> d in due) {
+				DestroyNow (d.Key);
+			}
 			Input.keyDown = KeyCode.None;
 			Array.Clear (Input.mouseButtonDown, 0, 3);
 			Array.Clear (Input.mouseButton, 0, 3);
@@ -169,10 +173,10 @@ namespace UnityEngine
 			}
 		}
 
-		static bool DestroyNow (Object target)
+		static void DestroyNow (Object target)
 		{
 			if (!target) {
-				return true;
+				return;
 			}
 			GameObject g = target as GameObject;
 			Component part = target as Component;
@@ -190,7 +194,6 @@ namespace UnityEngine
 				g.components.ForEach (c => c.destroyed = true);
 				objects.Remove (g);
 			}
-			return true;
 		}
 
 		internal static void Load (string name)
