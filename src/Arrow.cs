@@ -72,7 +72,7 @@ public class Arrow : MonoBehaviour {
 			target2(collision.gameObject, collision.contacts[0].point, 1);
 			Debug.Log ("Target");
 		}
-		else if (collision.gameObject.tag == "Target_2" || collision.gameObject.tag == "Target_3" || collision.gameObject.tag == "Target_4" && fire == false || collision.gameObject.tag == "Target_5")
+		else if ((collision.gameObject.tag == "Target_2" || collision.gameObject.tag == "Target_3" || collision.gameObject.tag == "Target_4" || collision.gameObject.tag == "Target_5") && fire == false)
 		{
 			
 			if(collision.gameObject.tag=="Target_2"){

@@ -477,7 +477,7 @@ public class gamecontroller : MonoBehaviour
 			totalArrow += 2;
 		}
 		// Each taskDone flag latches once, so its banner appears only the first time.
-		if (taskDone [0] == 0 && MainScore >= levelTarget) {
+		if (taskDone [0] == 0 && currentScore >= levelTarget) {
 			taskDone [0] = 1;
 			panelNumbers = new int[]{ 0, 6, 7, 8 };
 			//PanelState to be set active or not

@@ -29,7 +29,7 @@ public Camera MainCamera;
 	   	rotationY=rotationY-360;
 	   }
 	   
-	    if(rotationZ>20){
+	    if(rotationZ>180){
 	   	rotationZ=rotationZ-360;
 	   }
 	   
@@ -48,7 +48,7 @@ public Camera MainCamera;
 		   	rotationY=rotationY-360;
 		   }
 		   
-		    if(rotationZ>20){
+		    if(rotationZ>180){
 		   	rotationZ=rotationZ-360;
 		   }
 		   

@@ -200,6 +200,8 @@ public class Jobs : Play
 		Assert.Equal (new Vector3 (350f, 30f, 0f), Find ("AimCamera").localEulerAngles);
 		Run ("drag -1000000 -1000000");
 		Assert.Equal (new Vector3 (10f, 330f, 0f), Find ("AimCamera").localEulerAngles);
+		Run ("drag 1000000 0", "drag 0 0");
+		Assert.Equal (30f, Find ("AimCamera").localEulerAngles.y);
 	}
 
 	[Fact]
@@ -309,6 +311,7 @@ public class Rules : Play
 		screen = Run ("click btn_FireInTheHole", "click btn_FireInTheHole", "hit Ring_11");
 		Assert.Contains ("HitText: \"10\"", screen);
 		Assert.Contains ("Score: \"28 / 25\"", screen);
+		Assert.Contains ("TaskText: \"SCORE TARGET COMPLETED\"", screen);
 		Assert.Contains ("Arrows: \"5\"", screen);
 	}
 
@@ -336,6 +339,16 @@ public class Rules : Play
 		Assert.InRange (bucket.localPosition.y, 1f, 1.1f);
 		Run ("wait 5");
 		Assert.InRange (bucket.eulerAngles.z, 0f, 5f);
+
+		Aim (2);
+		Run ("click btn_FireInTheHole", "click btn_FireInTheHole");
+		shelf = Find ("Shelf");
+		// One physics step's contacts: the arrow strikes Box_2 and Can_3 together.
+		foreach (string name in new[] { "Box_2", "Can_3" }) {
+			Game ().Arrow.SendMessage ("OnCollisionEnter", new Collision { gameObject = GameObject.Find (name), contacts = new[] { new ContactPoint () } });
+		}
+		Assert.Contains ("Score: \"200 / 1200\"", Run ("wait 2"));
+		Assert.True (shelf.gameObject);
 	}
 
 	[Fact]
