@@ -27,7 +27,7 @@ public class gamecontroller : MonoBehaviour
 	public GameObject Arrow;
 	public GameObject sfxCamera;
 	Vector3 sfxCameraPostion;
-	int MissedArrowMax = 0;
+	int missedArrows = 0;
 	int[] taskDone = new int[3];
 	public GameObject playerArrow;
 	
@@ -38,7 +38,7 @@ public class gamecontroller : MonoBehaviour
 	UIHandler uiHandler;
 	int currentLevel;
 	Vector3 targetRotation;
-	int TotaCoin;
+	int totalCoins;
 
 	int playerNumber;
 	int levelTarget;
@@ -48,7 +48,7 @@ public class gamecontroller : MonoBehaviour
 	int record;
 	int MainScore;
 	int totalArrow;
-	int ringTargets;
+	int ringHits;
 	int currentArrow;
 	int totalTaskDone;
 	public int currentScore;
@@ -96,7 +96,7 @@ public class gamecontroller : MonoBehaviour
 		getComponentScript ();
 		StartCoroutine (animationHold ());
 		level.loadGameAssets ();
-		TotaCoin = PlayerPrefs.GetInt ("Coin");
+		totalCoins = PlayerPrefs.GetInt ("Coin");
 		// Must be read before loadLevelTarget, which indexes every level table with it.
 		currentLevel = PlayerPrefs.GetInt ("CurrentLevel");
 		//load the all the require data from level for this perticular mission
@@ -140,9 +140,10 @@ public class gamecontroller : MonoBehaviour
 		string name=BED.selectedObject.name;
 
 		// Button objects must be named "prefix_Action": "btn_Retry" gives "Retry", and any text
-		// after a second underscore is ignored. A name with no underscore has no h[1] and throws.
-		string[] h=name.Split('_');
-		switch(h[1])
+		// after a second underscore is ignored. A name with no underscore has no nameParts[1] and
+		// throws.
+		string[] nameParts=name.Split('_');
+		switch(nameParts[1])
 		{
 		case "Next":
 			// Reloading the active scene reruns Start, which reads the incremented level.
@@ -292,7 +293,7 @@ public class gamecontroller : MonoBehaviour
 		yield return new WaitForSeconds (1f);
 		if (currentArrow == 0 || totalArrow == 0) {	
 			if (MainScore >= levelTarget) {
-				if (MissedArrowMax < 4 || ringTargets >= ringTarget) {
+				if (missedArrows < 4 || ringHits >= ringTarget) {
 					levelState (0);
 				} else {
 					levelState (1);
@@ -333,7 +334,7 @@ public class gamecontroller : MonoBehaviour
 		//PanelState to be set active or not
 		uiHandler.panel (panelNumbers);
 		// Player[3] is cloned at the first child of Player[2], which is the bow's nock.
-		Arrow = Instantiate (Player [3], Player [2].transform.GetChild (0).position, Player [2].transform.GetChild (0).transform.rotation)as GameObject;
+		Arrow = Instantiate (Player [3], Player [2].transform.GetChild (0).position, Player [2].transform.GetChild (0).transform.rotation);
 		playerArrow.GetComponent<Renderer> ().enabled = false;
 		sfxCamera.GetComponent<FollowArrow> ().targetArrow = Arrow;
 		sfxCamera.transform.GetChild (0).GetComponent<Camera> ().enabled = true;
@@ -385,15 +386,15 @@ public class gamecontroller : MonoBehaviour
 
 	/// <summary>
 	/// Called on a hit after currentScore has been raised. currentScore - MainScore is this arrow's
-	/// points. scoreType 0 uses ring scoring; anything else uses updateScore2.
+	/// points. scoreType 0 uses ring scoring; anything else uses updateTargetScore.
 	/// </summary>
 	public void updateScore ()
 	{
 		sound.hitSource.Play ();
 		if (level.scoreType [currentLevel - 1] == 0) {
-			updateScore1 ();
+			updateRingScore ();
 		} else {
-			updateScore2 ();
+			updateTargetScore ();
 		}
 		StartCoroutine (delayFxCamera ());
 	}
@@ -426,9 +427,9 @@ public class gamecontroller : MonoBehaviour
 		uiHandler.UI [4].GetComponent<Pause> ().taskTextField [1].text = level.levelTaskText [level.timer [currentLevel - 1]] [0] + level.levelTask [currentLevel - 1] [7] + level.levelTaskText [level.timer [currentLevel - 1]] [1];
 		uiHandler.UI [4].GetComponent<Pause> ().taskTextField [2].text = "MISSED ARROWS LESS THAN";
 		if (currentArrow != 0) {
-			uiHandler.UI [4].GetComponent<Pause> ().stateCompleted (MainScore >= levelTarget, ringTargets >= ringTarget, false);
+			uiHandler.UI [4].GetComponent<Pause> ().stateCompleted (MainScore >= levelTarget, ringHits >= ringTarget, false);
 		} else {
-			uiHandler.UI [4].GetComponent<Pause> ().stateCompleted (MainScore >= levelTarget, ringTargets >= ringTarget, MissedArrowMax < 4);
+			uiHandler.UI [4].GetComponent<Pause> ().stateCompleted (MainScore >= levelTarget, ringHits >= ringTarget, missedArrows < 4);
 		}
 		//This will stop the game time when menu is pause
 		Time.timeScale = 0;
@@ -453,13 +454,13 @@ public class gamecontroller : MonoBehaviour
 	/// A gain of 0 counts as a miss. 11 is shown as 10 but gives 2 bonus arrows, and 9 or 10 gives
 	/// 1. After the decrement below, totalArrow 5 with a hit of 11 becomes 5 + 2 - 1 = 6.
 	/// </summary>
-	void updateScore1 ()
+	void updateRingScore ()
 	{
 		panelNumbers = new int[]{ 7, 0 };
 		//PanelState to be set active or not
 		uiHandler.panel (panelNumbers);
 		if (currentScore - MainScore == 0) {
-			MissedArrowMax++;
+			missedArrows++;
 			uiHandler.UI [7].transform.GetChild (0).gameObject.transform.GetChild (0).gameObject.GetComponent<Text> ().text = "MISS";
 		} else if (currentScore - MainScore == 11) {
 			uiHandler.UI [7].transform.GetChild (0).gameObject.transform.GetChild (0).gameObject.GetComponent<Text> ().text = 10 + string.Empty;
@@ -469,7 +470,7 @@ public class gamecontroller : MonoBehaviour
 		Debug.Log (currentScore - MainScore);
 		// A gain of at least levelTask[7] counts as one ring hit.
 		if (level.levelTask [currentLevel - 1] [7] <= currentScore - MainScore) {
-			ringTargets++;
+			ringHits++;
 		}
 		if (currentScore - MainScore <= 10 && currentScore - MainScore >= 9) {
 			totalArrow++;
@@ -485,7 +486,7 @@ public class gamecontroller : MonoBehaviour
 
 			uiHandler.UI [8].transform.GetChild (0).GetComponent<Text> ().text = "SCORE TARGET COMPLETED";
 		}
-		if (taskDone [1] == 0 && ringTargets >= ringTarget) {
+		if (taskDone [1] == 0 && ringHits >= ringTarget) {
 			taskDone [1] = 1;
 			panelNumbers = new int[]{ 0, 6, 7, 8 };
 			//PanelState to be set active or not
@@ -493,7 +494,7 @@ public class gamecontroller : MonoBehaviour
 
 			uiHandler.UI [8].transform.GetChild (0).GetComponent<Text> ().text = level.levelTask [currentLevel - 1] [7] + "  RING TARGET COMPLETED";
 		}
-		if (taskDone [2] == 0 && MissedArrowMax < missedArrowTarget) {
+		if (taskDone [2] == 0 && missedArrows < missedArrowTarget) {
 			taskDone [2] = 1;
 			
 		}
@@ -507,13 +508,13 @@ public class gamecontroller : MonoBehaviour
 
 	}
 
-	void updateScore2 ()
+	void updateTargetScore ()
 	{
 		panelNumbers = new int[]{ 7, 0 };
 		//PanelState to be set active or not
 		uiHandler.panel (panelNumbers);
 		if (currentScore - MainScore == 0) {
-			MissedArrowMax++;
+			missedArrows++;
 			uiHandler.UI [7].transform.GetChild (0).gameObject.transform.GetChild (0).gameObject.GetComponent<Text> ().text = "MISS";
 		} else {
 			uiHandler.UI [7].transform.GetChild (0).gameObject.transform.GetChild (0).gameObject.GetComponent<Text> ().text = (currentScore - MainScore) + string.Empty;
@@ -522,7 +523,7 @@ public class gamecontroller : MonoBehaviour
 		if (currentScore - MainScore == 200) {
 			
 		} else if (currentScore - MainScore == 500) {
-			ringTargets++;
+			ringHits++;
 			totalArrow++;
 		}
 		if (taskDone [0] == 0 && currentScore >= levelTarget) {
@@ -534,7 +535,7 @@ public class gamecontroller : MonoBehaviour
 			uiHandler.UI [8].transform.GetChild (0).GetComponent<Text> ().text = "SCORE TARGET COMPLETED";
 			Debug.Log (MainScore);
 		}
-		if (taskDone [1] == 0 && ringTargets >= ringTarget) {
+		if (taskDone [1] == 0 && ringHits >= ringTarget) {
 			taskDone [1] = 1;
 			panelNumbers = new int[]{ 0, 6, 8, 7 };
 			//PanelState to be set active or not
@@ -542,7 +543,7 @@ public class gamecontroller : MonoBehaviour
 
 			uiHandler.UI [8].transform.GetChild (0).GetComponent<Text> ().text = "RED TARGET COMPLETED";
 		}
-		if (taskDone [2] == 0 && MissedArrowMax < missedArrowTarget) {
+		if (taskDone [2] == 0 && missedArrows < missedArrowTarget) {
 			taskDone [2] = 1;
 		}
 		MainScore = currentScore;
@@ -566,8 +567,8 @@ public class gamecontroller : MonoBehaviour
 	{
 		if (taskNumber == 0) {
 			panelNumbers = new int[]{ 2 };
-			levelComplete.TotalCoin.text = TotaCoin + string.Empty;
-			levelComplete.stateCompleted (MainScore >= levelTarget, ringTargets >= ringTarget, MissedArrowMax < missedArrowTarget);
+			levelComplete.TotalCoin.text = totalCoins + string.Empty;
+			levelComplete.stateCompleted (MainScore >= levelTarget, ringHits >= ringTarget, missedArrows < missedArrowTarget);
 			levelComplete.stateTextField [0].text = levelTarget + string.Empty;
 			levelComplete.stateTextField [1].text = ringTarget + string.Empty;
 			levelComplete.stateTextField [2].text = missedArrowTarget + string.Empty;

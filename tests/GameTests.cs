@@ -400,6 +400,6 @@ public class Rules : Play
 	public void TheLevelReadsTheCoinTotalFromCoin ()
 	{
 		Begin ("Level1", ("CurrentLevel", 1), ("Coin", 70));
-		Assert.Equal (70, typeof (gamecontroller).GetField ("TotaCoin", BindingFlags.Instance | BindingFlags.NonPublic).GetValue (Game ()));
+		Assert.Equal (70, typeof (gamecontroller).GetField ("totalCoins", BindingFlags.Instance | BindingFlags.NonPublic).GetValue (Game ()));
 	}
 }
