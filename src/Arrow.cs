@@ -50,10 +50,10 @@ public class Arrow : MonoBehaviour {
 	/// <summary>
 	/// Only the tag is checked; the branch does nothing.
 	/// </summary>
-	void OnTriggerEnter(Collider colldier)
+	void OnTriggerEnter(Collider other)
 	{
 		
-		if(colldier.gameObject.tag=="CameraLimit") {
+		if(other.gameObject.tag=="CameraLimit") {
 			
 		}
 
@@ -69,7 +69,7 @@ public class Arrow : MonoBehaviour {
 		if (collision.gameObject.tag == "Target" && fire == false)
 		{
 
-			target2(collision.gameObject, collision.contacts[0].point, 1);
+			scoreHit(collision.gameObject, collision.contacts[0].point, 1);
 			Debug.Log ("Target");
 		}
 		else if ((collision.gameObject.tag == "Target_2" || collision.gameObject.tag == "Target_3" || collision.gameObject.tag == "Target_4" || collision.gameObject.tag == "Target_5") && fire == false)
@@ -108,7 +108,7 @@ public class Arrow : MonoBehaviour {
 				}
 			}
 			// Tagged targets score 100 times the number in their name.
-			target2(collision.gameObject, collision.contacts[0].point, 100);
+			scoreHit(collision.gameObject, collision.contacts[0].point, 100);
 	
 		}
 		else if(collision.gameObject.tag=="Ground" && fire==false)
@@ -143,7 +143,7 @@ public class Arrow : MonoBehaviour {
 	/// <summary>
 	/// Scores a hit once: a disabled MeshCollider marks the arrow as already scored.
 	/// </summary>
-	void target2(GameObject hitObj, Vector3 objPosition = new Vector3(), int scoreValue = 1)
+	void scoreHit(GameObject hitObj, Vector3 objPosition = new Vector3(), int multiplier = 1)
 	{
 		if (!transform.GetComponent<MeshCollider>().enabled){return;}
 
@@ -158,14 +158,14 @@ public class Arrow : MonoBehaviour {
 				fire = true;
 
 				GameController = (gamecontroller)FindObjectOfType (typeof(gamecontroller));
-				string tempString = hitObj.name;
+				string targetName = hitObj.name;
 				// Hit object names must look like "x_N" with N an integer; "Ring_5" at multiplier
 				// 100 scores 500. A name without '_' throws.
-				string[] ScoreValue = tempString.Split ('_');
-				Debug.Log (tempString);
-				int i = (int.Parse (ScoreValue [1]) * scoreValue);
+				string[] nameParts = targetName.Split ('_');
+				Debug.Log (targetName);
+				int points = (int.Parse (nameParts [1]) * multiplier);
 
-				GameController.currentScore += i;
+				GameController.currentScore += points;
 				GameController.updateScore ();
 				transform.GetComponent<MeshCollider> ().enabled = false;
 				transform.GetComponent<Rigidbody> ().isKinematic = true;
