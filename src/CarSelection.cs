@@ -25,8 +25,8 @@ public class CarSelection : MonoBehaviour {
 	public GameObject[]BuyText;
 
 	Vector3 newPosition;
-	Button carButton1;
-	Button carButton2;
+	Button nextButton;
+	Button prevButton;
 	Button carButton3;
 	
 	private int totalCoins;
@@ -41,7 +41,7 @@ public class CarSelection : MonoBehaviour {
 	/// Index 1 and 2 are the unlock flags of cars 1 and 2; index 0 is unused because carNumber
 	/// starts at 1.
 	/// </summary>
-	private int[]iconOnOff=new int[]{0,1,1};
+	private int[]unlockFlags=new int[]{0,1,1};
 	/// <summary>
 	/// Indexed by carNumber; car 1 is free and car 2 costs 5000.
 	/// </summary>
@@ -65,13 +65,12 @@ public class CarSelection : MonoBehaviour {
 	void Start () {
 
 		totalCoins = PlayerPrefs.GetInt("Coin");
-		// Loads the unlock flags from PlayerPrefs.
-		saveGameData();
+		loadUnlockFlags();
 		
 		TotalCoin.text=totalCoins+string.Empty;
 		// Scene objects named "Next" and "Prev" must exist, or this throws.
-		carButton1=GameObject.Find("Next").GetComponent<Button>();
-		carButton2=GameObject.Find("Prev").GetComponent<Button>();
+		nextButton=GameObject.Find("Next").GetComponent<Button>();
+		prevButton=GameObject.Find("Prev").GetComponent<Button>();
 		
 		carNumber=1;
 		checkLockIcon();
@@ -95,13 +94,10 @@ public class CarSelection : MonoBehaviour {
 		
 	}
 	
-	void saveGameData(){
+	void loadUnlockFlags(){
 	
-		int car1=PlayerPrefs.GetInt("car1");
-		int car2=PlayerPrefs.GetInt("car2");
-	
-		iconOnOff[1]=car1;
-		iconOnOff[2]=car2;
+		unlockFlags[1]=PlayerPrefs.GetInt("car1");
+		unlockFlags[2]=PlayerPrefs.GetInt("car2");
 	}
 	
 	void changeStat(){
@@ -155,10 +151,10 @@ public class CarSelection : MonoBehaviour {
     public void Drive_bttn()
 	{
 		// Only an unlocked car is saved as the choice; otherwise the previous choice stays.
-		if(carNumber==1 && iconOnOff[carNumber]==1){
+		if(carNumber==1 && unlockFlags[carNumber]==1){
 			PlayerPrefs.SetInt("car", 1);
 		}
-		if(carNumber==2 && iconOnOff[carNumber]==1){
+		if(carNumber==2 && unlockFlags[carNumber]==1){
 			PlayerPrefs.SetInt("car", 2);
 		}
 		
@@ -209,27 +205,27 @@ public class CarSelection : MonoBehaviour {
 		if(carNumber==1){
 			
 			// The "Next" button is greyed at car 1 and "Prev" at car 2.
-			carButton1.interactable=false;
+			nextButton.interactable=false;
 			
 		}else{
 			
-			carButton1.interactable=true;
+			nextButton.interactable=true;
 		}
 		
 		if(carNumber==2){
 			
-			carButton2.interactable=false;
+			prevButton.interactable=false;
 			
 		}else{
 			
-			carButton2.interactable=true;
+			prevButton.interactable=true;
 		}
 		
 		car_.overrideSprite=car[carNumber-1];
 		storePanel.SetActive(false);
 		// Reloads unlock flags so a fresh purchase shows at once.
-		saveGameData();
-		if(iconOnOff[carNumber]==1){
+		loadUnlockFlags();
+		if(unlockFlags[carNumber]==1){
 			
 			lockIcon[0].enabled=false;
 			buy.interactable=false;
