@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using System;
 
 
 
@@ -14,10 +13,10 @@ public class LevelSelection : MonoBehaviour {
 	public static int LevelCompleted;
 	public Image btnContainer;
 	
-	int LevelNumber;
+	int pageNumber;
 	
 	int player_name=0;
-	int btnLength=0;
+	int levelCompleted=0;
 	int bttnCount;
 	
 	void Start () {
@@ -25,8 +24,8 @@ public class LevelSelection : MonoBehaviour {
 			AudioListener.pause=false;
 		}
 		// A level whose index is at most this value is playable; 0 unlocks only the first.
-		btnLength=PlayerPrefs.GetInt("LevelCompleted");
-		Debug.Log(btnLength);
+		levelCompleted=PlayerPrefs.GetInt("LevelCompleted");
+		Debug.Log(levelCompleted);
 		
 		GetComponent<AudioSource>().volume=PlayerPrefs.GetFloat("VolumeLevel");
 		GetComponent<AudioSource>().enabled=true;
@@ -44,7 +43,7 @@ public class LevelSelection : MonoBehaviour {
 			}
 			
 			// Runs after the lock above, so it re-enables unlocked levels.
-			if(btnLength>=x){
+			if(levelCompleted>=x){
 				btnContainer.gameObject.transform.GetChild(x).GetComponent<Button>().interactable=true;
 			}
 			
@@ -78,18 +77,18 @@ public class LevelSelection : MonoBehaviour {
 	/// <summary>
 	/// Page 1 shows buttons 0 to 9 and page 2 the rest.
 	/// </summary>
-	void levelBttn(int level){
+	void showPage(int page){
 		
 		for(int x=0;x< btnContainer.gameObject.transform.childCount;x++){
 			
 			btnContainer.gameObject.transform.GetChild(x).gameObject.SetActive(false);
 			
-			if(level==1){
+			if(page==1){
 				
 				if(x>=0 && x<10)
 				btnContainer.gameObject.transform.GetChild(x).gameObject.SetActive(true);
 			}
-			if(level==2){
+			if(page==2){
 				
 				if(x>=10)
 				btnContainer.gameObject.transform.GetChild(x).gameObject.SetActive(true);
@@ -110,18 +109,18 @@ public class LevelSelection : MonoBehaviour {
 	
 	public void left_bttn()
 	{
-		if(LevelNumber>0)
+		if(pageNumber>0)
 		{
-			LevelNumber--;levelBttn(1);
+			pageNumber--;showPage(1);
 		} 
 	}
 	
 	public void right_bttn()
 	{
 		// Only two pages exist.
-		if(LevelNumber<1)
+		if(pageNumber<1)
 		{
-			LevelNumber++;levelBttn(2);
+			pageNumber++;showPage(2);
 		}
 	}
 	
@@ -132,12 +131,11 @@ public class LevelSelection : MonoBehaviour {
 	/// </summary>
 	public void bttnDown(BaseEventData eventData){
 		if(eventData.selectedObject==null){return;}
-		String tempName=eventData.selectedObject.name;
-		string[] temp=tempName.Split('_');
+		string[] nameParts=eventData.selectedObject.name.Split('_');
 		
-		int buttonName=int.Parse(temp[0]);
+		int levelNumber=int.Parse(nameParts[0]);
 		
-		PlayerPrefs.SetInt("CurrentLevel",buttonName);
+		PlayerPrefs.SetInt("CurrentLevel",levelNumber);
 		
 		Application.LoadLevel("Level1");
 	}
