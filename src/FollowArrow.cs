@@ -9,7 +9,7 @@ public class FollowArrow : MonoBehaviour {
 	public bool follow;
 	public GameObject targetArrow ;
 	
-	private int tempNumner;
+	private int arrowFrames;
 	
 	
 	// Use this for initialization
@@ -22,8 +22,8 @@ public class FollowArrow : MonoBehaviour {
 	void LateUpdate () {
 		
 		// Following starts only after the arrow has existed for more than three frames.
-		tempNumner++;
-		if(targetArrow!=null && tempNumner>3){
+		arrowFrames++;
+		if(targetArrow!=null && arrowFrames>3){
 			
 			// Eases about five times the frame time of the remaining distance each frame.
 			transform.position = Vector3.Lerp (transform.position,targetArrow.transform.position,Time.deltaTime*5); 
@@ -31,7 +31,7 @@ public class FollowArrow : MonoBehaviour {
 		if(targetArrow==null){
 			
 			// Resets the delay so the next arrow again waits three frames.
-			tempNumner=0;
+			arrowFrames=0;
 		}
 	}
 }

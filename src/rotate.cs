@@ -15,22 +15,21 @@ public Camera MainCamera;
    private bool   isZooming;
    
    private bool   rotationLimit;
-   private float rotationZ;
    private float rotationY;
+   private float rotationX;
    
    void Start () {
    	
-	   // The x angle is stored as rotationY and the y angle as rotationZ.
-	   rotationY=transform.eulerAngles.x;
-	   rotationZ=transform.eulerAngles.y;
+	   rotationX=transform.eulerAngles.x;
+	   rotationY=transform.eulerAngles.y;
 	    
 	    // Euler angles read back as 0 to 360; 350 becomes -10 so the clamps below work.
-	    if(rotationY>20){
-	   	rotationY=rotationY-360;
+	    if(rotationX>20){
+	   	rotationX=rotationX-360;
 	   }
 	   
-	    if(rotationZ>180){
-	   	rotationZ=rotationZ-360;
+	    if(rotationY>180){
+	   	rotationY=rotationY-360;
 	   }
 	   
 	   
@@ -42,14 +41,14 @@ public Camera MainCamera;
          mouseOrigin = Input.mousePosition;
          isRotating = true;
          // Re-reads the angles on each press so dragging continues from the current pose.
-         rotationY=transform.eulerAngles.x;
-		   rotationZ=transform.eulerAngles.y;
-		     if(rotationY>20){
-		   	rotationY=rotationY-360;
+         rotationX=transform.eulerAngles.x;
+		   rotationY=transform.eulerAngles.y;
+		     if(rotationX>20){
+		   	rotationX=rotationX-360;
 		   }
 		   
-		    if(rotationZ>180){
-		   	rotationZ=rotationZ-360;
+		    if(rotationY>180){
+		   	rotationY=rotationY-360;
 		   }
 		   
       }
@@ -76,15 +75,15 @@ public Camera MainCamera;
          // The drag is turned into a viewport fraction, so the same gesture turns alike at any
          // resolution.
          Vector3 pos = MainCamera.ScreenToViewportPoint(Input.mousePosition - mouseOrigin);
-         rotationZ += pos.x * turnSpeed;
+         rotationY += pos.x * turnSpeed;
 		   // Yaw stays within ±30 degrees.
-		   rotationZ=Mathf.Clamp(rotationZ, -30, 30);
+		   rotationY=Mathf.Clamp(rotationY, -30, 30);
 		   
-         rotationY += -pos.y * turnSpeed;
+         rotationX += -pos.y * turnSpeed;
 		   // Pitch stays within ±10 degrees.
-		   rotationY=Mathf.Clamp(rotationY, -10, 10);
+		   rotationX=Mathf.Clamp(rotationX, -10, 10);
 		   
-         transform.localEulerAngles =  new Vector3(rotationY,rotationZ  ,transform.localEulerAngles.z);
+         transform.localEulerAngles =  new Vector3(rotationX,rotationY  ,transform.localEulerAngles.z);
       }
       
       if (isPanning)
